@@ -54,20 +54,20 @@ namespace SBackup.Data
     // Clone object
     public FtpAccount Clone()
     {
-      FtpAccount fa = new FtpAccount();
+      FtpAccount account = new FtpAccount();
 
-      fa.caption = caption;
-      fa.host = host;
-      fa.id = id;
-      fa.password = password;
-      fa.port = port;
-      fa.remember_pass = remember_pass;
-      fa.use_default_port = use_default_port;
-      fa.use_root = use_root;
-      fa.connect_at_startup = connect_at_startup;
-      fa.username = username;
+      account.caption = caption;
+      account.host = host;
+      account.id = id;
+      account.password = password;
+      account.port = port;
+      account.remember_pass = remember_pass;
+      account.use_default_port = use_default_port;
+      account.use_root = use_root;
+      account.connect_at_startup = connect_at_startup;
+      account.username = username;
 
-      return fa;
+      return account;
     }
 
     public static FtpAccount None()
@@ -673,15 +673,15 @@ namespace SBackup.Data
     // Clone object
     public SQLAccount Clone()
     {
-      SQLAccount sl = new SQLAccount();
+      SQLAccount account = new SQLAccount();
 
-      sl.caption = caption;
-      sl.data_odbc = data_odbc.Clone();
-      sl.data_script = data_script.Clone();
-      sl.id = id;
-      sl.type = type;
+      account.caption = caption;
+      account.data_odbc = data_odbc.Clone();
+      account.data_script = data_script.Clone();
+      account.id = id;
+      account.type = type;
 
-      return sl;
+      return account;
     }
 
     public static SQLAccount None()
