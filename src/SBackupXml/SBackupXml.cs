@@ -233,14 +233,10 @@ namespace SBackup.Data
     {
       get
       {
-        int count;
-
         lock (lock_object)
         {
-          count = list.Count;
+          return list.Count;
         }
-
-        return count;
       }
     }
 
@@ -248,13 +244,10 @@ namespace SBackup.Data
     {
         get 
         {
-            FtpAccount account;
-            
             lock (lock_object)
             {
-                account = (FtpAccount)list[index]; 
+                return (FtpAccount)list[index]; 
             }
-            return account;
         } 
     }
 
@@ -531,14 +524,10 @@ namespace SBackup.Data
     {
       get 
       {
-        int count;
-
         lock (lock_object)
         {
-          count = list.Count;
+          return list.Count;
         }
-
-        return count;
       }
     }
 
@@ -546,13 +535,10 @@ namespace SBackup.Data
     {
         get 
         {
-            SiteStruct site_struct;
-            
             lock (lock_object)
             {
-                site_struct = (SiteStruct)list[index]; 
+                return (SiteStruct)list[index]; 
             }
-            return site_struct;
         } 
     }
 
@@ -842,14 +828,10 @@ namespace SBackup.Data
     {
       get 
       {
-        int count;
-
         lock (lock_object)
         {
-          count = list.Count;
+          return list.Count;
         }
-
-        return count;
       }
     }
 
@@ -857,13 +839,10 @@ namespace SBackup.Data
     {
         get 
         {
-            SQLAccount account;
-            
             lock (lock_object)
             {
-                account = (SQLAccount)list[index]; 
+                return (SQLAccount)list[index]; 
             }
-            return account;
         } 
     }
 
